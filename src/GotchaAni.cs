@@ -12,9 +12,9 @@ public class GotchaAni : MonoBehaviour {
 		tk2dSprite sp = gotchaTitle.GetComponent<tk2dSprite>();
 
 		Color from = sp.color;
-		// Unity Color channels run from 0 to 1, so an alpha of 255 makes the tween reach full
-		// opacity after about 1/255 of its 0.2 seconds.
-		Color to = new Color(from.r, from.g, from.b, 255);
+		// Unity Color channels run from 0 to 1, so full opacity is an alpha of 1, reached at the end
+		// of the 0.2 seconds.
+		Color to = new Color(from.r, from.g, from.b, 1);
 		
 		iTween.ValueTo (gameObject, iTween.Hash ("from", from, "to", to, 
 		                                         "onupdatetarget", gameObject, "onupdate", "GotchaTitleFadeInAlphaCallback", 

@@ -281,9 +281,8 @@ public class GotchaPanel : MonoBehaviour {
 			}
 		}
 
-		// After the loop above, sel holds the key of piece 15 in the row, not the drawn piece,
-		// unless the piece was already owned.
-		DataManager.Instance.puzzleGainAreaStage = sel;
+		// The loop above reuses sel, so the drawn piece's key is built again.
+		DataManager.Instance.puzzleGainAreaStage = kind + obj;
 		DataManager.Instance.SavePuzzlePieceData();
 	}
 }

@@ -65,18 +65,21 @@ public class SettingManager : MonoBehaviour {
 	}
 	public void BtnStateBgm()
 	{
-		// Toggles only flip the in-memory options. Nothing here writes them to storage.
+		// Each toggle flips the option and saves the options, so it holds at the next start.
 		DataManager.Instance.options.bgm = !DataManager.Instance.options.bgm;
+		DataManager.Instance.SaveOptions ();
 		StateBgm ();
 	}
 	public void BtnStateSe()
 	{
 		DataManager.Instance.options.sound = !DataManager.Instance.options.sound;
+		DataManager.Instance.SaveOptions ();
 		StateSe ();
 	}
 	public void BtnStateVibe()
 	{
 		DataManager.Instance.options.vibe = !DataManager.Instance.options.vibe;
+		DataManager.Instance.SaveOptions ();
 		StateVibe ();
 	}
 	public void BtnRename()

@@ -13,7 +13,7 @@ public class StageLoad : MonoBehaviour {
 
 	void LoadScene()
     {
-		Application.LoadLevel( "Stage" );
+		StartCoroutine( coreutineLoad() );
 	}
 
 	/// <summary>

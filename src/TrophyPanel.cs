@@ -443,22 +443,21 @@ public class TrophyPanel : MonoBehaviour {
 			cnt = 0;
 			int ww = DataManager.Instance.selectArea;
 			int ii = 1;
-			// A set stops the loop when fewer than 16 keys exist. With at most 15 keys per set,
-			// cnt is always below 16, so only the first set is examined.
+			// A set stops the loop when fewer than its 15 pieces are owned, as in case 39.
 			for( ; ii < 4; ii++)
 			{
 				cnt = 0;
 				for( int j = 1; j < 16; j++)
 				{
 					tt =  string.Format( "n_{0}_{1}_{2}", ww, ii, j);
-					if( DataManager.Instance.puzzlePieceData.ContainsKey( tt))
+					if( DataManager.Instance.puzzlePieceData.ContainsKey( tt) && DataManager.Instance.puzzlePieceData[tt])
 						cnt++;				
 				}
-				if( cnt < 16)
+				if( cnt < 15)
 					break;
 			}
 			// ii can only be 4 if no set broke the loop.
-			if( ii == 4 && cnt < 16)
+			if( ii == 4 && cnt == 15)
 				rt = true;
 			break;								
 		case 41: 	/* 최초의 사파이어 획득*/				
