@@ -14,8 +14,8 @@ public class DataManager : MonoBehaviour {
 	/// <summary>Time.time of the last ad shown after a stage.</summary>
 	public static float gameTime;
 
-	public const int AREA_COUNT = 9;
-	public const int STAGE_COUNT = 10;
+	const int AREA_COUNT = 9;
+	const int STAGE_COUNT = 10;
 
 	public static readonly string[] saveKeys = { "useAgreement", "nickName", "progressStage", "items", "puzzlePieceData",
 		"puzzleGainAreaStage", "options", "itemPurchaseCount", "useHeartSuperModeCount", "twitterToGoCount", "onAd",

@@ -180,7 +180,7 @@ public class GotchaTests
 	[Fact]
 	public void Fades_GotchaTitleFadesInAndBodyAniSendsDizzy()
 	{
-		EngineHost.Reset(System.IO.Path.GetTempPath());
+		Host.Start();
 		GotchaAni ani = Host.Add<GotchaAni>();
 		tk2dSprite title = Host.Add<tk2dSprite>();
 		title.color = new Color(1, 1, 1, 0);
@@ -208,7 +208,7 @@ public class GotchaTests
 	[Fact]
 	public void PointCounter_CountsToTheTargetOverTwoSeconds()
 	{
-		EngineHost.Reset(System.IO.Path.GetTempPath());
+		Host.Start();
 		UILabel label = Host.Add<UILabel>();
 		MyTweenPoint point = label.gameObject.AddComponent<MyTweenPoint>();
 		EngineHost.Frame();

@@ -56,12 +56,14 @@ public class StageTests
 		Assert.Equal("s1_1", shot.sprite2D.name);
 
 		dm.selectArea = 2;
-		Host.Add<UITexture>().gameObject.AddComponent<GetIntroEndTexture>();
+		UITexture none = Host.Add<UITexture>();
+		none.gameObject.AddComponent<GetIntroEndTexture>();
 		GetStageScreenShotTexture missing = Host.Add<GetStageScreenShotTexture>();
 		UI2DSprite kept = missing.gameObject.AddComponent<UI2DSprite>();
 		kept.sprite2D = shot.sprite2D;
 		EngineHost.Frame();
 		Assert.Same(shot.sprite2D, kept.sprite2D);
+		Assert.Null(none.mainTexture);
 	}
 
 	[Fact]
@@ -123,6 +125,7 @@ public class StageTests
 	[Fact]
 	public void Throws_VelocityFromThePointsAndPower_GrandPaFalls()
 	{
+		Host.Start();
 		BulletMove bullet = Host.Add<Rigidbody2D>().gameObject.AddComponent<BulletMove>();
 		bullet.EndPos = new Vector3(1, 2, 0);
 		bullet.ThrowBullet();
@@ -148,6 +151,7 @@ public class StageTests
 	[Fact]
 	public void Trajectory_ThirtyPointsAlongTheThrow()
 	{
+		Host.Start();
 		TrajectoryRenderer trajectory = Host.Add<TrajectoryRenderer>();
 		trajectory.TrajectoryLineRenderer = Host.Add<LineRenderer>();
 		trajectory.TrajectoryLineRenderer.enabled = false;
@@ -168,6 +172,7 @@ public class StageTests
 	[Fact]
 	public void CharacterUtil_RotatesAboutRotateObj()
 	{
+		Host.Start();
 		CharacterUtil util = Host.Add<CharacterUtil>();
 		util.transform.position = new Vector3(3, 1, 0);
 		util.rotateObj = new GameObject("Pivot");
@@ -180,7 +185,7 @@ public class StageTests
 	[Fact]
 	public void ObjectDestory_AfterDelayParticlesOrSound()
 	{
-		EngineHost.Reset(System.IO.Path.GetTempPath());
+		Host.Start();
 		ObjectDestory timed = Host.Add<ObjectDestory>();
 		timed.delay = 0.5f;
 		EngineHost.Run(0.4);
@@ -214,7 +219,7 @@ public class StageTests
 	[Fact]
 	public void ObjectActiveSortingLayerAndScreenResolution()
 	{
-		EngineHost.Reset(System.IO.Path.GetTempPath());
+		Host.Start();
 		ObjectActive active = Host.AddHidden<ObjectActive>();
 		active.objActive = new GameObject("Target");
 		active.bactive = false;
@@ -242,6 +247,7 @@ public class StageTests
 	[Fact]
 	public void BlockEditor_AddAndRemoveRecords()
 	{
+		Host.Start();
 		BlockEditor editor = Host.Add<BlockEditor>();
 		BlockData rock = new BlockData { selectedBlockType = BlockEditor.BLOCK_TYPE.ROCK };
 		editor.AddBlockData(new BlockData());

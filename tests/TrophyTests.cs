@@ -140,6 +140,10 @@ public class TrophyTests
 		EngineHost.Frame(700);
 		Met();
 		Assert.False(GoodAD.isShowing);
+		dm.selectStage = 5;
+		dm.onAd = false;
+		Met();
+		Assert.False(GoodAD.isShowing);
 	}
 
 	[Fact]

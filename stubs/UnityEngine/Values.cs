@@ -39,7 +39,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Escape = 27 }
-	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+	public enum FullScreenMovieControlMode { CancelOnInput }
 
 	public static class Mathf
 	{
@@ -85,10 +85,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Scene loads finish at once.</summary>
-	public sealed class AsyncOperation
-	{
-		public bool isDone => true;
-	}
+	public sealed class AsyncOperation { }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
