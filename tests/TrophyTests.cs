@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -82,7 +83,7 @@ public class TrophyTests
 	TrophyPanel panel;
 
 	/// <summary>Opens the stage's trophy panel, then OK until it closes; the trophies it showed.</summary>
-	System.Collections.Generic.List<int> Met()
+	List<int> Met()
 	{
 		bool[] before = (bool[])DataManager.Instance.trophyData.Clone();
 		panel = Host.AddHidden<TrophyPanel>("TrophyPanel");
@@ -94,7 +95,7 @@ public class TrophyTests
 		panel.gameObject.SetActive(true);
 		EngineHost.Frame();
 		while (panel.gameObject.activeSelf) panel.SendMessage("ClickOK");
-		System.Collections.Generic.List<int> met = new System.Collections.Generic.List<int>();
+		List<int> met = new List<int>();
 		for (int i = 0; i < 44; i++)
 			if (DataManager.Instance.trophyData[i] && !before[i]) met.Add(i + 1);
 		return met;
