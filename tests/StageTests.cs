@@ -69,20 +69,23 @@ public class StageTests
 	[Fact]
 	public void MementoBox_CoinWhenTakenElseBox()
 	{
+		MementoBox Box()
+		{
+			MementoBox box = Host.Add<MementoBox>();
+			box.objBox = new GameObject("Box");
+			box.objCoin = new GameObject("Coin");
+			EngineHost.Frame();
+			return box;
+		}
+
 		DataManager dm = Host.Start();
 		dm.GetAreaStageData().memento = true;
-		MementoBox box = Host.Add<MementoBox>();
-		box.objBox = new GameObject("Box");
-		box.objCoin = new GameObject("Coin");
-		EngineHost.Frame();
+		MementoBox box = Box();
 		Assert.True(box.objCoin.activeSelf);
 		Assert.False(box.objBox.activeSelf);
 
 		dm.selectStage = 1;
-		box = Host.Add<MementoBox>();
-		box.objBox = new GameObject("Box");
-		box.objCoin = new GameObject("Coin");
-		EngineHost.Frame();
+		box = Box();
 		Assert.False(box.objCoin.activeSelf);
 		Assert.True(box.objBox.activeSelf);
 	}
