@@ -66,12 +66,12 @@ public class ResultClearPanel : MonoBehaviour {
 		{
 			objBast.SetActive( StageManager.Instance.best );
 			// With the box row shown, the best marker moves to the left of the total label's
-			// printed text, with a gap of 20 units.
+			// printed text, with a gap of 20 units. The label's units are scaled to world space.
 			if( StageManager.Instance.memento && labelTotalPoint != null )
 			{
 				Vector3 vec = objBast.transform.position;
 				vec = labelTotalPoint.transform.position;
-				vec.x -= labelTotalPoint.printedSize.x + 20 ;
+				vec.x -= ( labelTotalPoint.printedSize.x + 20 ) * labelTotalPoint.transform.lossyScale.x ;
 				objBast.transform.position = vec;
 			}
 		}

@@ -103,8 +103,12 @@ public class StageTests
 		panel.labelTime = Host.Add<UILabel>(); panel.labelTimePoint = Host.Add<UILabel>();
 		panel.labelPoint = Host.Add<UILabel>(); panel.labelBoxPoint = Host.Add<UILabel>();
 		panel.labelTotalPoint = Host.Add<UILabel>();
-		panel.labelTotalPoint.transform.position = new Vector3(300, 10, 0);
+		Transform uiRoot = new GameObject("UI Root").transform;
+		uiRoot.localScale = new Vector3(0.01f, 0.01f, 1);
+		panel.labelTotalPoint.transform.parent = uiRoot;
+		panel.labelTotalPoint.transform.localPosition = new Vector3(300, 10, 0);
 		panel.objBast = new GameObject("Best");
+		panel.objBast.transform.parent = uiRoot;
 		panel.objBox = Host.Hidden("Box");
 		panel.gameObject.SetActive(true);
 
@@ -116,7 +120,7 @@ public class StageTests
 		Assert.True(panel.objBox.activeSelf);
 		Assert.Equal("2040", panel.labelTotalPoint.text);
 		Assert.True(panel.objBast.activeSelf);
-		Assert.Equal(300 - 4 * 20 - 20, panel.objBast.transform.position.x);
+		Assert.Equal(300 - 4 * 20 - 20, panel.objBast.transform.localPosition.x, 3);
 
 		sm.memento = false;
 		panel.gameObject.SetActive(false);

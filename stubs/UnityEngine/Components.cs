@@ -4,12 +4,22 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	/// <summary>Positions without rotation or scale: position is the parent's position plus localPosition.</summary>
+	/// <summary>Positions without rotation: position is the parent's position plus localPosition times the parent's lossyScale.</summary>
 	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
 		public Vector3 localPosition;
+		public Vector3 localScale = new Vector3(1, 1, 1);
+
+		public Vector3 lossyScale
+		{
+			get
+			{
+				Vector3 s = parent == null ? new Vector3(1, 1, 1) : parent.lossyScale;
+				return new Vector3(s.x * localScale.x, s.y * localScale.y, s.z * localScale.z);
+			}
+		}
 
 		public Transform parent
 		{
@@ -24,8 +34,18 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get => parent == null ? localPosition : parent.position + localPosition;
-			set => localPosition = parent == null ? value : value - parent.position;
+			get
+			{
+				if (parent == null) return localPosition;
+				Vector3 s = parent.lossyScale;
+				return parent.position + new Vector3(localPosition.x * s.x, localPosition.y * s.y, localPosition.z * s.z);
+			}
+			set
+			{
+				if (parent == null) { localPosition = value; return; }
+				Vector3 s = parent.lossyScale, d = value - parent.position;
+				localPosition = new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
+			}
 		}
 
 		/// <summary>Turns the position about the axis through point by angle degrees.</summary>
