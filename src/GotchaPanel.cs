@@ -173,17 +173,20 @@ public class GotchaPanel : MonoBehaviour {
 		string obj = string.Format("{0}_{1}_{2}", area, row, id);
 
 		// If the matching list is empty, the random row and id drawn above are used unchanged.
+		// A picked piece leaves its list, so a later draw cannot pick it again.
 		if( item8count > 0 )
 		{
 			if( kind.Equals("r_") )
 			{
 				if( listNewR.Count > 0 )
 					obj = listNewR[ UnityEngine.Random.Range(0, listNewR.Count) ];
+				listNewR.Remove( obj );
 			}
 			else
 			{
 				if(listNew.Count > 0)
 					obj = listNew[ UnityEngine.Random.Range(0, listNew.Count) ];
+				listNew.Remove( obj );
 			}
 
 			// The keys have the form area_row_id, so after splitting, the row and id match the

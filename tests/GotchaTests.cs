@@ -160,9 +160,11 @@ public class GotchaTests
 		StageManager.Instance.gotchaPercent = -1;
 		for (int row = 1; row < 4; row++)
 			for (int id = 1; id < 16; id++)
-				dm.puzzlePieceData["n_1_" + row + "_" + id] = !(row == 2 && id == 7);
-		GotchaPanel panel = Draw(1, 1);
-		Assert.Equal("n_1_2_7", dm.puzzleGainAreaStage);
+				dm.puzzlePieceData["n_1_" + row + "_" + id] = !(row == 2 && id > 6 && id < 10);
+		GotchaPanel panel = Draw(3, 3);
+		Assert.True(panel.newTextObj.activeSelf);
+		for (int click = 0; click < 2; click++) { EngineHost.ClickMouse(); EngineHost.Frame(); }
+		Assert.True(dm.puzzlePieceData["n_1_2_7"] && dm.puzzlePieceData["n_1_2_8"] && dm.puzzlePieceData["n_1_2_9"]);
 		Assert.True(panel.completeTextObj.activeSelf);
 		Assert.False(panel.newTextObj.activeSelf);
 
