@@ -115,10 +115,14 @@ public class PopRewardManager : MonoBehaviour
         if (bundleIndex < _itemBundleList.Count)
         {
             // Rewards queued without a trophy carry string.Empty, which picks the overload without
-            // a title.
+            // a title. Ids 0 and 10 are shown without a count, as when they open the popup.
             if(_itemBundleList[bundleIndex].trophyTitle != string.Empty)
             {
                 _popItem.SetPopItemOne(_itemBundleList[bundleIndex].id, _itemBundleList[bundleIndex].name, _itemBundleList[bundleIndex].count, _itemBundleList[bundleIndex].trophyTitle);
+            }
+            else if (_itemBundleList[bundleIndex].id == 0 || _itemBundleList[bundleIndex].id == 10)
+            {
+                _popItem.SetPopItemOne(_itemBundleList[bundleIndex].id, _itemBundleList[bundleIndex].name);
             }
             else
             {
