@@ -12,14 +12,9 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3(1, 1, 1);
 
-		public Vector3 lossyScale
-		{
-			get
-			{
-				Vector3 s = parent == null ? new Vector3(1, 1, 1) : parent.lossyScale;
-				return new Vector3(s.x * localScale.x, s.y * localScale.y, s.z * localScale.z);
-			}
-		}
+		public Vector3 lossyScale => parent == null ? localScale : Times(parent.lossyScale, localScale);
+
+		static Vector3 Times(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 
 		public Transform parent
 		{
@@ -34,12 +29,7 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get
-			{
-				if (parent == null) return localPosition;
-				Vector3 s = parent.lossyScale;
-				return parent.position + new Vector3(localPosition.x * s.x, localPosition.y * s.y, localPosition.z * s.z);
-			}
+			get => parent == null ? localPosition : parent.position + Times(parent.lossyScale, localPosition);
 			set
 			{
 				if (parent == null) { localPosition = value; return; }
