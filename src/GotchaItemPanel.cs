@@ -9,7 +9,7 @@ public class GotchaItemPanel : MonoBehaviour {
 	/// </summary>
 	public static GotchaItemPanel _this = null;
 
-	public const int GOTCHA_PERXENT = 15;
+	public const int GOTCHA_PERCENT = 15;
 
 	bool bstart = false;
 
@@ -53,7 +53,7 @@ public class GotchaItemPanel : MonoBehaviour {
 			ok_hide.SetActive( !okactive );
 
 			// Example: with a stage number of 6 or more and medal 2, the chance is 15 + 5 = 20%.
-			int percent = DataManager.Instance.selectStageNumber < 6 ? 5 : GOTCHA_PERXENT;
+			int percent = DataManager.Instance.selectStageNumber < 6 ? 5 : GOTCHA_PERCENT;
 			int medalpercent = StageManager.Instance.medal <= 1 ? 3 : ( StageManager.Instance.medal == 2 ? 5 : 10 );
 
 			// GotchaPanel.Init compares this value with a random roll to decide whether a piece is

@@ -197,7 +197,7 @@ public class PopupDataChange : MonoBehaviour {
 	{
 		if(result == MessageManager.MESSAGE_RESULT.OK)
 		{
-			StartCoroutine(coreutineParseSave());
+			StartCoroutine(coroutineParseSave());
 		}
 		else
 		{
@@ -206,7 +206,7 @@ public class PopupDataChange : MonoBehaviour {
 		}
 	}
 
-	IEnumerator coreutineParseSave(){
+	IEnumerator coroutineParseSave(){
 		ParseManager._instance.Save(DataManager.Instance.nickName);
 
 		while(ParseManager._instance.bcoroutine)

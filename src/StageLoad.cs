@@ -13,13 +13,13 @@ public class StageLoad : MonoBehaviour {
 
 	void LoadScene()
     {
-		StartCoroutine( coreutineLoad() );
+		StartCoroutine( coroutineLoad() );
 	}
 
 	/// <summary>
 	/// The base Stage scene is loaded first. Areas above 1 then add their own scene on top.
 	/// </summary>
-	IEnumerator coreutineLoad()
+	IEnumerator coroutineLoad()
 	{
 		yield return Application.LoadLevelAsync( "Stage" );
 

@@ -71,7 +71,7 @@ public class TrophyPanel : MonoBehaviour {
 		
 		if( td != null)
 		{
-			// The param index must match the trophy index, since UpdatUI reads param[id] for the
+			// The param index must match the trophy index, since UpdateUI reads param[id] for the
 			// same id used for strTitle.
 			param = td.list.ToArray();
 		
@@ -83,7 +83,7 @@ public class TrophyPanel : MonoBehaviour {
 		if( list.Count > 0)
 		{
             if (objBox != null) objBox.SetActive(true);
-			UpdatUI();
+			UpdateUI();
 		}
 		else
 			gameObject.SetActive( false);
@@ -106,7 +106,7 @@ public class TrophyPanel : MonoBehaviour {
     }
 
 	
-	void UpdatUI()
+	void UpdateUI()
 	{
 		// Callers check list.Count first, because Dequeue on an empty queue throws.
 		int id = list.Dequeue();
@@ -133,7 +133,7 @@ public class TrophyPanel : MonoBehaviour {
 	void ClickOK()
 	{
 		if( list.Count > 0)
-			UpdatUI();
+			UpdateUI();
 		else	
 			gameObject.SetActive( false);
 	}
@@ -439,25 +439,25 @@ public class TrophyPanel : MonoBehaviour {
 			}
 			break;								
 		case 40: 	/* 모든 퍼즐 조각 풀세트 완성 */
-			string tt = string.Empty;
+			string key = string.Empty;
 			cnt = 0;
-			int ww = DataManager.Instance.selectArea;
-			int ii = 1;
+			int area = DataManager.Instance.selectArea;
+			int row = 1;
 			// A set stops the loop when fewer than its 15 pieces are owned, as in case 39.
-			for( ; ii < 4; ii++)
+			for( ; row < 4; row++)
 			{
 				cnt = 0;
 				for( int j = 1; j < 16; j++)
 				{
-					tt =  string.Format( "n_{0}_{1}_{2}", ww, ii, j);
-					if( DataManager.Instance.puzzlePieceData.ContainsKey( tt) && DataManager.Instance.puzzlePieceData[tt])
+					key =  string.Format( "n_{0}_{1}_{2}", area, row, j);
+					if( DataManager.Instance.puzzlePieceData.ContainsKey( key) && DataManager.Instance.puzzlePieceData[key])
 						cnt++;				
 				}
 				if( cnt < 15)
 					break;
 			}
-			// ii can only be 4 if no set broke the loop.
-			if( ii == 4 && cnt == 15)
+			// row can only be 4 if no set broke the loop.
+			if( row == 4 && cnt == 15)
 				rt = true;
 			break;								
 		case 41: 	/* 최초의 사파이어 획득*/				

@@ -50,13 +50,13 @@ namespace table
             {
                 // Only '\n' is split on, so a file with CRLF endings keeps the '\r' at the end of
                 // each message.
-                string[] npcLine = text.text.Split('\n');
-                foreach (string line in npcLine)
+                string[] lines = text.text.Split('\n');
+                foreach (string line in lines)
                 {
-                    string[] srt = line.Split('\t');
+                    string[] column = line.Split('\t');
                     // Rows need an ID and a message. A third column, if present, is ignored, and
                     // shorter lines such as blank or trailing ones are skipped.
-                    if (srt.Length < 2)//길이 3이 맞다. id, value, memo인데,  memo를 세이브하지 않음 그래서 3-1
+                    if (column.Length < 2)//길이 3이 맞다. id, value, memo인데,  memo를 세이브하지 않음 그래서 3-1
                     {
                         continue;
                     }
@@ -65,8 +65,8 @@ namespace table
 
                     // A non-numeric ID throws here and also stops the load, keeping only the rows
                     // read so far.
-                    int ID      = int.Parse(srt[Col++]);
-                    string mes     = srt[Col++];
+                    int ID      = int.Parse(column[Col++]);
+                    string mes     = column[Col++];
 
                     // Add throws on a duplicate ID. The catch then ends the whole load, so every
                     // row after the duplicate is dropped.
@@ -134,13 +134,13 @@ namespace table
             float usingTime = 0f;
             try
             {
-                string[] npcLine = text.text.Split('\n');
-                foreach (string line in npcLine)
+                string[] lines = text.text.Split('\n');
+                foreach (string line in lines)
                 {
-                    string[] srt = line.Split('\t');
+                    string[] column = line.Split('\t');
                     // Needs all four numeric columns. A row with fewer is skipped silently instead
                     // of failing.
-                    if (srt.Length < 4)
+                    if (column.Length < 4)
                     {
                         continue;
                     }
@@ -149,10 +149,10 @@ namespace table
 
                     Data d = new Data();
 
-                    d.ID     = int.Parse(srt[Col++]);
-                    d.star   = int.Parse(srt[Col++]);
-                    d.bronze = int.Parse(srt[Col++]);
-                    d.silver = int.Parse(srt[Col++]);
+                    d.ID     = int.Parse(column[Col++]);
+                    d.star   = int.Parse(column[Col++]);
+                    d.bronze = int.Parse(column[Col++]);
+                    d.silver = int.Parse(column[Col++]);
 
                     table.Add(d.ID, d);
                 }
@@ -207,12 +207,12 @@ namespace table
             float usingTime = 0f;
             try
             {
-                string[] npcLine = text.text.Split('\n');
-                foreach (string line in npcLine)
+                string[] lines = text.text.Split('\n');
+                foreach (string line in lines)
                 {
-                    string[] srt = line.Split('\t');
+                    string[] column = line.Split('\t');
                     // The text column is the third column. On CRLF files it keeps a trailing '\r'.
-                    if (srt.Length < 3)
+                    if (column.Length < 3)
                     {
                         continue;
                     }
@@ -221,9 +221,9 @@ namespace table
 
                     Data d = new Data();
 
-                    d.ID    = int.Parse(srt[Col++]);
-                    d.title = srt[Col++];
-                    d.text  = srt[Col++];
+                    d.ID    = int.Parse(column[Col++]);
+                    d.title = column[Col++];
+                    d.text  = column[Col++];
 
                     table.Add(d.ID, d);
                 }
