@@ -69,8 +69,7 @@ public class ResultClearPanel : MonoBehaviour {
 			// printed text, with a gap of 20 units. The label's units are scaled to world space.
 			if( StageManager.Instance.memento && labelTotalPoint != null )
 			{
-				Vector3 vec = objBast.transform.position;
-				vec = labelTotalPoint.transform.position;
+				Vector3 vec = labelTotalPoint.transform.position;
 				vec.x -= ( labelTotalPoint.printedSize.x + 20 ) * labelTotalPoint.transform.lossyScale.x ;
 				objBast.transform.position = vec;
 			}

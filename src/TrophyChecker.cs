@@ -102,7 +102,7 @@ public class TrophyChecker : MonoBehaviour {
 			{
 				// Format is "reward_count", for example reward 3 and count 50 give "3_50". An
 				// unknown ID gives an empty string.
-				rewardAdd = string.Empty + "" + tp.reward + "_" + tp.count;
+				rewardAdd = tp.reward + "_" + tp.count;
 				return rewardAdd;
 			}
 		}

@@ -59,7 +59,7 @@ public class TrophyPanel : MonoBehaviour {
 				{
 					int id = int.Parse( column[0]);
 					strTitle[id-1] = column[1];
-					strText[id-1] = column[2];;
+					strText[id-1] = column[2];
 				}
 			}
 		}

@@ -20,8 +20,8 @@ public class UIScreenResolution : MonoBehaviour
 			   float  ff = ((float) r.width) / r.height;
 			    if (ff <= f)
 			    {
-			        res.x = (float) r.width;
-			        res.y = (float) r.height;
+			        res.x = r.width;
+			        res.y = r.height;
 			    }
 					}
 			Screen.SetResolution((int) res.x, (int) res.y, true);
