@@ -229,8 +229,7 @@ public class PopupDataChange : MonoBehaviour {
 	/// state.
 	/// </summary>
 	void ReStart(){
-		// Destroy on this object's own parent managers only takes effect at frame end, so
-		// LoadLevel still runs.
+		// Destroy takes effect at the end of the frame, so LoadLevel below still runs.
 		Destroy(DataManager.Instance.gameObject);
 		Destroy(ShareManager.ShareInstance.gameObject);
 		Destroy(GoogleManager._this.gameObject);

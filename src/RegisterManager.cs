@@ -34,7 +34,7 @@ public class RegisterManager : MonoBehaviour {
 	
 	public void TermsNoAgreement()
 	{
-		// Declining the terms quits the app, so agreement is saved before anything else runs.
+		// Declining the terms quits the app; nothing is saved.
 		Application.Quit();
 	}
 	public void TermsAgreement()
